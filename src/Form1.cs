@@ -81,7 +81,7 @@ namespace RFID_registry_app
             // 
             this.connectButton.Location = new System.Drawing.Point(84, 192);
             this.connectButton.Name = "connectButton";
-            this.connectButton.Size = new System.Drawing.Size(72, 20);
+            this.connectButton.Size = new System.Drawing.Size(72, 22);
             this.connectButton.TabIndex = 0;
             this.connectButton.Text = "Connect";
             this.connectButton.Click += new System.EventHandler(this.connectButton_Click);
