@@ -135,19 +135,15 @@ namespace RFID_registry_app
 				}
 				else
 				{
-					myStore.Add(myInternalStore);
+					myStore.AddRange(myInternalStore);
 				}
 			}
 			
 			_driver.EndCommands(false);
 
-			string tagIdStr="";
-			foreach (ArrayList array in myStore)
-			{
-				// Each run is cut at its own first null byte, so text that ends inside blocks 0 to
-				// 15 is joined directly to whatever blocks 16 to 31 hold.
-				tagIdStr+=Utils.GetStringFromArrayList(array);
-			}
+			// Both runs are read as one text, cut at its first null byte, so whatever blocks after
+			// the end of the text still hold is not joined to it.
+			string tagIdStr=Utils.GetStringFromArrayList(myStore);
 
 			// convert mediaId into string rep.
 			string uuIdStr = BitConverter.ToString(myMediaObject.MediaID);

@@ -39,6 +39,8 @@ namespace RFID_registry_app.Tests
 			WithConnectedForm((form, server) =>
 			{
 				form.registerServiceChoice.Checked = true;
+				// The text ends in blocks 0-15; blocks 16-31 still hold older text.
+				Assert.Equal(new[] { Question }, Ui.Press(Tag.PadRight(17 + 64, '\0') + "http://old.local/stale", "No"));
 				Assert.Equal(new[] { Question, "Added to discoveryservice" }, Ui.Press(Tag, "Yes", "OK"));
 				Assert.Equal(new[] { "04E1A2B3C4D5E6F7", "http://printer.local/ipp" }, server.Services.Single().Select(p => p.Value));
 			});
