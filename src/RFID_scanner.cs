@@ -143,7 +143,7 @@ namespace RFID_registry_app
 
 			// Both runs are read as one text, cut at its first null byte, so whatever blocks after
 			// the end of the text still hold is not joined to it.
-			string tagIdStr=Utils.GetStringFromArrayList(myStore);
+			string urlStr=Utils.GetStringFromArrayList(myStore);
 
 			// convert mediaId into string rep.
 			string uuIdStr = BitConverter.ToString(myMediaObject.MediaID);
@@ -153,7 +153,7 @@ namespace RFID_registry_app
 			if(mother.registerServiceChoice.Checked)
 			{
 				DialogResult dr= MessageBox.Show("Add service with tagID: "+uuIdStr+" and url: "+
-					tagIdStr+" to discovery service?", "Add service?", MessageBoxButtons.YesNo, 
+					urlStr+" to discovery service?", "Add service?", MessageBoxButtons.YesNo, 
 					MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				if(dr == DialogResult.Yes)
 				{
@@ -165,7 +165,7 @@ namespace RFID_registry_app
 						service.Url = mother.DiscServiceUrl;
 						// This is the two-argument overload, which sends the "registerService2"
 						// message with the tag ID first and the URL read from the tag second.
-						bool success = service.registerService(uuIdStr, tagIdStr);
+						bool success = service.registerService(uuIdStr, urlStr);
 						if(success)
 							MessageBox.Show("Added to discoveryservice");
 						else
@@ -183,7 +183,7 @@ namespace RFID_registry_app
 			}
 			else if(mother.discoveryServiceChoice.Checked)
 			{
-				DialogResult dr = MessageBox.Show("Set url: "+tagIdStr+" as default discovery service address?", "Discovery Service address", 
+				DialogResult dr = MessageBox.Show("Set url: "+urlStr+" as default discovery service address?", "Discovery Service address", 
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				
 				if(dr == DialogResult.Yes)
@@ -194,7 +194,7 @@ namespace RFID_registry_app
 						service.Url = mother.DiscServiceUrl;
 						// The URL read from the tag is sent as the new default discovery address;
 						// the request itself goes to the address currently in the form.
-						bool success = service.registerDiscoveryService(tagIdStr);
+						bool success = service.registerDiscoveryService(urlStr);
 						if(success)
 							MessageBox.Show("DirectoryService address updated");
 						else
