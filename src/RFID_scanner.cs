@@ -50,10 +50,9 @@ namespace RFID_registry_app
 			}
 			// The reader is addressed by a fixed Bluetooth device address.
 			_driver.Device = "00:A0:96:0B:D5:71";
-			ErrorCode result;
 			// Only starts the connection; success here does not mean the device is active, which
 			// is reported later through OnDeviceActivated.
-			if((result = _driver.BeginConnection()) != ErrorCode.IDBLUE_OK)
+			if(_driver.BeginConnection() != ErrorCode.IDBLUE_OK)
 			{
 				MessageBox.Show("Error: could not initiate connection to device");
 				return false;
@@ -121,12 +120,11 @@ namespace RFID_registry_app
 				return;
 			}
 			ArrayList myStore = new ArrayList();
-			ArrayList myInternalStore = new ArrayList();
+			ArrayList myInternalStore;
 
 			// The loop runs twice, for i = 0 and i = 16, covering blocks 0 to 31.
 			for(int i=0;i<=16;i+=16)
 			{
-				myInternalStore = new ArrayList();
 				result = _driver.ReadBlocks(myMediaObject.MediaID, i,16,out myInternalStore);
 				if (result != ErrorCode.IDBLUE_OK)
 				{
