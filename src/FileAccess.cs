@@ -44,7 +44,7 @@ namespace RFID_registry_app
 		{
 			try
 			{
-				System.IO.StreamReader reader = new System.IO.StreamReader(@filepath);
+				System.IO.StreamReader reader = new System.IO.StreamReader(filepath);
 				string readData = reader.ReadLine();
 				reader.Close();
 				return readData;
